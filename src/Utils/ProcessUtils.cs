@@ -77,6 +77,7 @@ namespace qrcp_win.Utils
                 {
                     processes[i].Kill();
                 }
+                processes[i].Dispose();
             }
 
             return true;
