@@ -73,7 +73,7 @@ namespace qrcp_win.Utils
             {
                 // Comparison is against the lowercased name without extension, so processName must
                 // be lowercase and exclude ".exe". Every matching process is killed.
-                if (processes[i].ProcessName.ToString().ToLower() == processName)
+                if (processes[i].ProcessName.ToLower() == processName)
                 {
                     processes[i].Kill();
                 }
