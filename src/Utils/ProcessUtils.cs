@@ -41,14 +41,14 @@ namespace qrcp_win.Utils
             //绑定输出流回调事件
             if (process_Output != null)
             {
-                process.OutputDataReceived += new DataReceivedEventHandler(process_Output.Invoke);
+                process.OutputDataReceived += process_Output;
             }
             //绑定退出回调
             if (process_Exited != null)
             {
                 // Without this, Exited is never raised.
                 process.EnableRaisingEvents = true;
-                process.Exited += process_Exited.Invoke;
+                process.Exited += process_Exited;
             }
 
             process.Start();
